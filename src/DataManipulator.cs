@@ -299,6 +299,7 @@ namespace FixMissingLink
             {
                 sf.Update("Setting PATH...", 99);
                 String newpath = String.Join(";", path) + ";" + cobdir;
+                Environment.SetEnvironmentVariable("path", newpath, EnvironmentVariableTarget.Machine);
             }
             else
             {
