@@ -50,7 +50,8 @@ namespace FixMissingLink
                         // An option with no value left after it shows a message and is skipped.
                         if ((args.Length - 1) < (i + 1))
                         {
-                            showError("Too few arguments for --icon");
+                            showError("Too few arguments for --icon" +
+                                Environment.NewLine + helptext);
                             continue;
                         }
                         arg = args[++i];
