@@ -73,10 +73,13 @@ namespace FixMissingLink
                 sf.Update(e.UserState.ToString(), e.ProgressPercentage);
             });
             // Sets worker_is_done, the flag the noGui wait loop in SetEnvironmentVariables polls.
+            // Also shows the error when DoWork threw before writing all the variables.
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(
                 delegate (object sender, RunWorkerCompletedEventArgs e)
                 {
                     Console.WriteLine("Completed");
+                    if (e.Error != null)
+                        showError("Exception caught: " + e.Error.Message);
                     worker_is_done = true;
                     sf.Hide();
                 });
@@ -230,6 +233,7 @@ namespace FixMissingLink
             {
                 while (!worker_is_done)
                 {
+                    Application.DoEvents();
                     System.Threading.Thread.Sleep(100);
                 }
             }

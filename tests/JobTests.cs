@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace FixMissingLink.Tests
@@ -61,6 +62,28 @@ namespace FixMissingLink.Tests
 
             RunProgram("-c", upper);
             Assert.Equal(path, Machine("path"));
+
+            // With no machine path DoWork throws: the run shows that in an error box and ends.
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(
+                @"SYSTEM\CurrentControlSet\Control\Session Manager\Environment", true))
+                key.DeleteValue("path");
+            string processPath = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", null);
+            bool errorShown = false;
+            using (Timer timer = new Timer { Interval = 100, Enabled = true })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Error").ToList())
+                    {
+                        errorShown = true;
+                        form.Close();
+                    }
+                };
+                RunProgram("-c", cobdir);
+            }
+            System.Environment.SetEnvironmentVariable("PATH", processPath);
+            Assert.True(errorShown);
         }
 
         [Fact]
