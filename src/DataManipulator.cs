@@ -167,7 +167,7 @@ namespace FixMissingLink
                 }
             }
 
-            string inks = Path.Combine(path, "Desktop", "Talrotec Software System.lnk");
+            string shortcutPath = Path.Combine(path, "Desktop", "Talrotec Software System.lnk");
 
             // Remove the last name from the cobdir to let us write the icon location
             // Note that after the split there will probably an empty last element,
@@ -200,7 +200,7 @@ namespace FixMissingLink
             // https://support.microsoft.com/en-us/kb/244677
             IWshRuntimeLibrary.WshShell wsh = new IWshRuntimeLibrary.WshShell();
             IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)
-                wsh.CreateShortcut(inks);
+                wsh.CreateShortcut(shortcutPath);
             shortcut.Description = "The Talrotec Software System";
             shortcut.IconLocation = iconLocation;
             shortcut.TargetPath = exepath;
